@@ -154,6 +154,7 @@ public class GameControllerC : MonoBehaviour {
     {
         MadLevelManager.MadLevelProfile.SetCompleted(MadLevelManager.MadLevel.currentLevelName, true);
         completed = true;
+        StartCoroutine(WaitForAnimation());
     }
     /// <summary>
     /// Waits 2.2 seconds so an animation can play, then continues or loads the next level only if

@@ -133,4 +133,22 @@ public class FlowTests : SceneTest
         Run(0.1f);
         Assert.Equal("MainMenu", Engine.scene);
     }
+
+    [Fact]
+    public void CompletedLevelLeadsToTheNextUntilTheLast()
+    {
+        StartLevel("1").MarkLevelCompleted();
+        Assert.True(MadLevelProfile.IsCompleted("1"));
+        Run(2.1f);
+        Assert.Equal("1", MadLevel.currentLevelName);
+        Run(0.2f);
+        Assert.Equal("2", MadLevel.currentLevelName);
+        Assert.NotNull(GameObject.Find("Level 2 Instructions"));
+
+        StartLevel("2").MarkLevelCompleted();
+        Run(5);
+        Assert.True(MadLevelProfile.IsCompleted("2"));
+        Assert.Equal(("2", "MainScene"), (MadLevel.currentLevelName, Engine.scene));
+        Assert.NotNull(GameObject.Find("Level 2"));
+    }
 }

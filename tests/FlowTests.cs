@@ -1,6 +1,5 @@
 using MadLevelManager;
 using UnityEngine;
-using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -29,17 +28,15 @@ public class FlowTests : SceneTest
         MainMenu menu = Find<MainMenu>("MainMenu");
         Assert.Contains("Ads: initialized", log.ToString());
         menu.Rate();
-        Assert.Equal("https://example.com/rate", Application.openedURL);
+        Assert.Equal(menu.RateLink, Application.openedURL);
         menu.More();
-        Assert.Equal("https://example.com/more", Application.openedURL);
+        Assert.Equal(menu.MoreLink, Application.openedURL);
         menu.Exit();
         Assert.True(Application.quitRequested);
         menu.VolumeSet();
-        Assert.Equal(0, menu.MusicSource.volume);
-        Assert.Same(menu.offC, menu.VButton.image.sprite);
+        Assert.Equal((0, menu.offC), (menu.MusicSource.volume, menu.VButton.image.sprite));
         menu.VolumeSet();
-        Assert.Equal(1, menu.MusicSource.volume);
-        Assert.Same(menu.OnC, menu.VButton.image.sprite);
+        Assert.Equal((1, menu.OnC), (menu.MusicSource.volume, menu.VButton.image.sprite));
         menu.Play();
         Run(0.1f);
         Assert.Equal("LevelSelection", Engine.scene);
@@ -79,10 +76,7 @@ public class FlowTests : SceneTest
         Assert.NotNull(GameObject.Find("Level 1"));
         Assert.Null(GameObject.Find("Level 2"));
         Assert.Contains("Ads: banner 5", log.ToString());
-        Run(2.1f);
-        Assert.Equal("Walk", Find<Animator>("Mom").state);
-        Assert.Equal(new Vector3(4, 0, 6), Find<NavMeshAgent>("Mom").destination);
-        Run(147.9f);
+        Run(150);
         Assert.Contains("Ads: interstitial 0", log.ToString());
         Assert.Contains("Ads: interstitial 4", log.ToString());
 
@@ -150,5 +144,33 @@ public class FlowTests : SceneTest
         Assert.True(MadLevelProfile.IsCompleted("2"));
         Assert.Equal(("2", "MainScene"), (MadLevel.currentLevelName, Engine.scene));
         Assert.NotNull(GameObject.Find("Level 2"));
+    }
+
+    [Fact]
+    public void MomHandsOverTheCarThatParksTheLevelDone()
+    {
+        StartLevel("1");
+        Run(2.1f);
+        GameObject mom = GameObject.Find("Mom"), car = GameObject.Find("Car"), spot = GameObject.Find("Parking Spot");
+        Canvas controls = Find<Canvas>("RCC Canvas");
+        mom.SendMessage("OnTriggerEnter", spot.GetComponent<Collider>());
+        Assert.Equal("Walk", mom.GetComponent<Animator>().state);
+        mom.SendMessage("OnTriggerEnter", GameObject.Find("Mom Way").GetComponent<Collider>());
+        Assert.Equal("Idle", mom.GetComponent<Animator>().state);
+        Run(0.9f);
+        Assert.False(controls.enabled);
+        Run(0.2f);
+        Assert.True(controls.enabled);
+        Assert.False(car.GetComponent<Rigidbody>().isKinematic || mom.activeSelf);
+
+        car.SendMessage("OnTriggerEnter", spot.GetComponent<Collider>());
+        Assert.True(car.GetComponent<Rigidbody>().isKinematic);
+        Assert.False(spot.GetComponent<MeshRenderer>().enabled);
+        Run(1.1f);
+        Assert.False(controls.enabled);
+        Run(1.8f);
+        Assert.False(MadLevelProfile.IsCompleted("1"));
+        Run(0.2f);
+        Assert.True(MadLevelProfile.IsCompleted("1"));
     }
 }

@@ -8,9 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test starts on a clean engine, with what the scripts log captured.
-public abstract class SceneTest : IDisposable
+public abstract class SceneTest
 {
-    readonly TextWriter output = Console.Out;
     protected readonly StringWriter log = new StringWriter();
     protected int successes, fails;
 
@@ -18,11 +17,6 @@ public abstract class SceneTest : IDisposable
     {
         Engine.Reset();
         Console.SetOut(log);
-    }
-
-    public void Dispose()
-    {
-        Console.SetOut(output);
     }
 
     protected static void Run(float seconds)

@@ -2,9 +2,7 @@
 // Behaviour and MonoBehaviour. Transform keeps world values only; children don't follow parents.
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using N = System.Numerics;
 
 namespace UnityEngine
@@ -50,8 +48,7 @@ namespace UnityEngine
                 return;
             }
             forward = N.Vector3.Normalize(forward);
-            N.Vector3 right = N.Vector3.Cross(N.Vector3.UnitY, forward);
-            right = right.LengthSquared() == 0 ? N.Vector3.UnitX : N.Vector3.Normalize(right);
+            N.Vector3 right = N.Vector3.Normalize(N.Vector3.Cross(N.Vector3.UnitY, forward));
             N.Vector3 up = N.Vector3.Cross(forward, right);
             N.Matrix4x4 m = new N.Matrix4x4(
                 right.X, right.Y, right.Z, 0,
@@ -86,50 +83,26 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + gameObject.name + "' is inactive!");
-                return;
-            }
-            Engine.Run(new Engine.Coroutine { owner = this, routine = routine });
+            Engine.Run(new Engine.Job { owner = this, routine = routine });
         }
 
         public void StartCoroutine(string methodName)
         {
-            MethodInfo method = Method(methodName, 0);
-            StartCoroutine((IEnumerator)method.Invoke(this, null));
+            StartCoroutine((IEnumerator)Call(methodName));
         }
 
         public void Invoke(string methodName, float time)
         {
-            Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Engine.now + time, frame = Engine.frame });
+            Engine.Invoke(this, methodName, time);
         }
 
-        MethodInfo Method(string methodName, int parameters)
+        // Calls a method by name, private ones too, as the engine calls Awake, Start, Update,
+        // Invoke and messages; nothing when this script has no such method.
+        internal object Call(string methodName, object value = null)
         {
-            return GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .Where(m => m.Name == methodName && m.GetParameters().Length <= parameters)
-                .OrderByDescending(m => m.GetParameters().Length).FirstOrDefault();
-        }
-
-        // Calls a method by name, as the engine calls Awake, Start, Update and messages; false when
-        // this script has no such method.
-        internal bool Call(string methodName, object value = null)
-        {
-            MethodInfo method = Method(methodName, value == null ? 0 : 1);
-            if (method == null)
-            {
-                return false;
-            }
-            try
-            {
-                method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
-            }
-            catch (TargetInvocationException e)
-            {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            }
-            return true;
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            object[] args = method?.GetParameters().Length == 1 ? new[] { value } : null;
+            return method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
     }
 }

@@ -14,18 +14,11 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal class Coroutine
+        // A coroutine (routine) or a pending Invoke (method), due at a time in a later frame.
+        internal class Job
         {
             public MonoBehaviour owner;
             public IEnumerator routine;
-            public double at;
-            public int frame;
-            public bool stopped;
-        }
-
-        internal class Pending
-        {
-            public MonoBehaviour owner;
             public string method;
             public double at;
             public int frame;
@@ -35,8 +28,7 @@ namespace UnityEngine
         const double Epsilon = 1e-4;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Pending> invokes = new List<Pending>();
+        internal static readonly List<Job> jobs = new List<Job>();
         internal static double now;
         internal static int frame;
         static string pending;
@@ -56,52 +48,47 @@ namespace UnityEngine
             {
                 scene = pending;
                 pending = null;
-                foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keep).ToList())
-                {
-                    Destroy(go);
-                }
+                objects.Where(o => o.transform.parent == null && !o.keep).ToList().ForEach(Destroy);
                 scenes[scene]();
                 Debug.Log("Scene loaded: " + scene);
             }
-            foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
+            foreach (MonoBehaviour script in Scripts())
             {
-                if (Live(script))
+                if (!script.started && Live(script, true))
                 {
                     script.started = true;
                     script.Call("Start");
                 }
             }
-            foreach (MonoBehaviour script in Scripts().Where(s => s.started))
+            foreach (MonoBehaviour script in Scripts())
             {
-                if (Live(script))
+                if (script.started && Live(script, true))
                 {
                     script.Call("Update");
                 }
             }
-            foreach (Coroutine c in coroutines.Where(c => c.frame < frame && now + Epsilon >= c.at).ToList())
+            foreach (Job job in jobs.Where(j => j.frame < frame && now + Epsilon >= j.at).ToList())
             {
-                if (!c.stopped)
+                // A job stopped by an earlier one this frame is gone from the list.
+                if (!jobs.Remove(job))
                 {
-                    Run(c);
+                    continue;
                 }
-            }
-            foreach (Pending p in invokes.Where(p => p.frame < frame && now + Epsilon >= p.at).ToList())
-            {
-                if (invokes.Remove(p))
+                if (job.routine != null)
                 {
-                    p.owner.Call(p.method);
+                    Run(job);
+                }
+                else
+                {
+                    job.owner.Call(job.method);
                 }
             }
         }
 
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToList())
-            {
-                Destroy(go);
-            }
-            coroutines.Clear();
-            invokes.Clear();
+            objects.ToList().ForEach(Destroy);
+            jobs.Clear();
             scenes.Clear();
             scene = pending = null;
             now = frame = 0;
@@ -114,29 +101,29 @@ namespace UnityEngine
 
         internal static void Load(string sceneName)
         {
-            if (!scenes.ContainsKey(sceneName))
+            if (scenes.ContainsKey(sceneName))
+            {
+                pending = sceneName;
+            }
+            else
             {
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings");
-                return;
             }
-            pending = sceneName;
+        }
+
+        internal static void Invoke(MonoBehaviour owner, string method, float delay)
+        {
+            jobs.Add(new Job { owner = owner, method = method, at = now + delay, frame = frame });
         }
 
         // Runs a coroutine up to its next yield and keeps it while it goes on.
-        internal static void Run(Coroutine c)
+        internal static void Run(Job job)
         {
-            bool more = c.routine.MoveNext();
-            if (!more || c.stopped || !Live(c.owner, false))
+            if (job.routine.MoveNext() && Live(job.owner, false))
             {
-                c.stopped = true;
-                coroutines.Remove(c);
-                return;
-            }
-            c.frame = frame;
-            c.at = c.routine.Current is WaitForSeconds wait ? now + wait.seconds : now;
-            if (!coroutines.Contains(c))
-            {
-                coroutines.Add(c);
+                job.frame = frame;
+                job.at = job.routine.Current is WaitForSeconds wait ? now + wait.seconds : now;
+                jobs.Add(job);
             }
         }
 
@@ -170,44 +157,28 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject go)
         {
-            if (go.destroyed)
-            {
-                return;
-            }
             go.destroyed = true;
             go.components.ForEach(c => c.destroyed = true);
             objects.Remove(go);
             go.transform.parent?.children.Remove(go.transform);
-            foreach (Transform child in go.transform.children.ToList())
-            {
-                Destroy(child.gameObject);
-            }
+            go.transform.children.ToList().ForEach(child => Destroy(child.gameObject));
             StopLost();
         }
 
-        static IEnumerable<MonoBehaviour> Scripts()
+        static List<MonoBehaviour> Scripts()
         {
             return objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         }
 
-        static bool Live(MonoBehaviour script, bool enabledOnly = true)
+        static bool Live(MonoBehaviour script, bool enabledOnly)
         {
             return !script.destroyed && (script.enabled || !enabledOnly) && script.gameObject.activeInHierarchy;
         }
 
         static void Awaken(GameObject go)
         {
-            foreach (MonoBehaviour script in go.components.OfType<MonoBehaviour>().ToList())
-            {
-                Awake(script);
-            }
-            foreach (Transform child in go.transform.children.ToList())
-            {
-                if (child.gameObject.activeInHierarchy)
-                {
-                    Awaken(child.gameObject);
-                }
-            }
+            go.components.OfType<MonoBehaviour>().ToList().ForEach(Awake);
+            go.transform.children.Where(c => c.gameObject.activeInHierarchy).ToList().ForEach(c => Awaken(c.gameObject));
         }
 
         static void Awake(MonoBehaviour script)
@@ -222,12 +193,7 @@ namespace UnityEngine
         // Coroutines stop with a destroyed or deactivated object; Invoke only with a destroyed one.
         static void StopLost()
         {
-            foreach (Coroutine c in coroutines.Where(c => !Live(c.owner, false)).ToList())
-            {
-                c.stopped = true;
-                coroutines.Remove(c);
-            }
-            invokes.RemoveAll(p => p.owner.destroyed);
+            jobs.RemoveAll(j => j.owner.destroyed || j.routine != null && !j.owner.gameObject.activeInHierarchy);
         }
     }
 

@@ -57,14 +57,9 @@ namespace UnityEngine
             {
                 return;
             }
-            bool received = false;
             foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
             {
-                received |= script.Call(methodName, value);
-            }
-            if (!received)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+                script.Call(methodName, value);
             }
         }
 

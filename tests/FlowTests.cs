@@ -147,7 +147,7 @@ public class FlowTests : SceneTest
     }
 
     [Fact]
-    public void MomHandsOverTheCarThatParksTheLevelDone()
+    public void MomHandsOverTheCarAndParkingEndsTheLevel()
     {
         StartLevel("1");
         Run(2.1f);

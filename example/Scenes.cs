@@ -19,6 +19,15 @@ public static class Scenes
         MadLevel.levels.Add(("2", "LevelIntro"));
     }
 
+    // Runs frames of a tenth of a second for the given time, as the engine's loop would.
+    public static void Run(float seconds)
+    {
+        for (int i = 0; i < System.Math.Round(seconds * 10); i++)
+        {
+            Engine.Step(0.1f);
+        }
+    }
+
     static void MainMenuScene()
     {
         GameObject music = new GameObject("MusicManager");

@@ -21,10 +21,7 @@ public abstract class SceneTest
 
     protected static void Run(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds * 10); i++)
-        {
-            Engine.Step(0.1f);
-        }
+        Scenes.Run(seconds);
     }
 
     protected static T Find<T>(string name)

@@ -38,7 +38,7 @@ namespace MadLevelManager
         // The level-selection screen's tap.
         public static void LoadLevelByName(string levelName)
         {
-            int index = levels.FindIndex(l => l.name == levelName);
+            int index = Index(levelName);
             if (index < 0)
             {
                 Debug.LogError("No level named " + levelName);
@@ -50,7 +50,7 @@ namespace MadLevelManager
 
         public static bool HasNextInGroup(Type group)
         {
-            int index = levels.FindIndex(l => l.name == currentLevelName);
+            int index = Index(currentLevelName);
             return group == Type.Level && index >= 0 && index + 1 < levels.Count;
         }
 
@@ -61,7 +61,12 @@ namespace MadLevelManager
                 Debug.LogError("No next level after " + currentLevelName);
                 return;
             }
-            LoadLevelByName(levels[levels.FindIndex(l => l.name == currentLevelName) + 1].name);
+            LoadLevelByName(levels[Index(currentLevelName) + 1].name);
+        }
+
+        static int Index(string levelName)
+        {
+            return levels.FindIndex(l => l.name == levelName);
         }
     }
 }

@@ -29,7 +29,7 @@ public class ParkCar : MonoBehaviour {
     {
         if (other.gameObject.tag == "Park")
         {
-            StartCoroutine("Wait_ark");
+            StartCoroutine("Wait_Park");
             other.gameObject.GetComponent<MeshRenderer>().enabled = false;
             
         }
@@ -80,7 +80,7 @@ public class ParkCar : MonoBehaviour {
     /// <summary>
     /// Makes the physics body kinematic only on the object named Car, so it stops on the spot.
     /// </summary>
-    IEnumerator Wait_ark()
+    IEnumerator Wait_Park()
     {
         if (gameObject.name == "Car")
         {

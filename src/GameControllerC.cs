@@ -131,10 +131,8 @@ public class GameControllerC : MonoBehaviour {
         {
             UI_Car.enabled = true;
         }
-        // GameObject.Find only sees active objects, so the pause panel must be active here or g is
-        // null.
-        GameObject g = GameObject.Find("Pause Panel");
-        g.SetActive(false);
+        // GameObject.Find only sees active objects, so the pause panel must be active here.
+        GameObject.Find("Pause Panel").SetActive(false);
     }
 
 

@@ -124,8 +124,7 @@ public class ParkCar : MonoBehaviour {
         RCCCam.GetComponent<vThirdPersonCamera>().enabled = false;
         RCCCam.GetComponent<Camera>().cullingMask = 0;
         // Throws if no active object is tagged Player.
-        GameObject player = GameObject.FindWithTag("Player");
-        player.SetActive(false);
+        GameObject.FindWithTag("Player").SetActive(false);
     }
     public void SceneShowRoom()
     {

@@ -37,8 +37,8 @@ public class InApp : MonoBehaviour {
         // Resets the time scale in case the previous scene left the game paused.
         Time.timeScale = 1;
         _Purchasetext.text = "$ " + PurchasePrice[indexMaterial].ToString();
-        _PetAge.text = AgePet[indexMaterial].ToString();
-        _PetName.text = NamePet[indexMaterial].ToString();
+        _PetAge.text = AgePet[indexMaterial];
+        _PetName.text = NamePet[indexMaterial];
     }
 	
 	// Update is called once per frame
@@ -64,8 +64,8 @@ public class InApp : MonoBehaviour {
                 indexMaterial = 0;
             }
             _Purchasetext.text = "$ " + PurchasePrice[indexMaterial].ToString();
-            _PetAge.text = AgePet[indexMaterial].ToString();
-            _PetName.text = NamePet[indexMaterial].ToString();
+            _PetAge.text = AgePet[indexMaterial];
+            _PetName.text = NamePet[indexMaterial];
         }
     }
     public void Back()
@@ -78,8 +78,8 @@ public class InApp : MonoBehaviour {
                 indexMaterial = LimitIndex;
             }
             _Purchasetext.text = "$ " + PurchasePrice[indexMaterial].ToString();
-            _PetAge.text = AgePet[indexMaterial].ToString();
-            _PetName.text = NamePet[indexMaterial].ToString();
+            _PetAge.text = AgePet[indexMaterial];
+            _PetName.text = NamePet[indexMaterial];
         }
     }
 
